@@ -1,0 +1,11 @@
+namespace DigitalColoring
+{
+    /// <summary>
+    /// 选择面板类型
+    /// </summary>
+    public enum SelectionPanelEnum
+    {
+        Main,
+        All
+    }
+}
