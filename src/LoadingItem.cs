@@ -20,6 +20,7 @@ namespace DigitalColoring
         private Vector2 img_LoadingBottomStartPos;
 
         private Coroutine showLoadingCoroutine;
+        private Coroutine hideLoadingCoroutine;
 
         private void Awake()
         {
@@ -48,6 +49,12 @@ namespace DigitalColoring
         /// </summary>
         public void ShowLoading()
         {
+            if (hideLoadingCoroutine != null)
+            {
+                StopCoroutine(hideLoadingCoroutine);
+                hideLoadingCoroutine = null;
+            }
+
             gameObject.SetActive(true);
             img_LoadingBg.SetActive(true);
 
@@ -86,7 +93,7 @@ namespace DigitalColoring
             img_Loading.gameObject.SetActive(false);
             img_LoadingText.SetActive(false);
 
-            StartCoroutine(HideLoadingIEnumerator());
+            hideLoadingCoroutine = StartCoroutine(HideLoadingIEnumerator());
         }
 
         private IEnumerator HideLoadingIEnumerator()

@@ -61,7 +61,7 @@ namespace DigitalColoring
             {
                 // The prefab is loaded from Resources/UIPanelPrefabs under the exact enum name, so
                 // renaming a PanelType member needs a matching prefab rename.
-                BasePanel panelInstance = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<BasePanel>(Path.Combine("UIPanelPrefabs", panelType.ToString())));
+                BasePanel panelInstance = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<BasePanel>("UIPanelPrefabs/" + panelType.ToString()));
 
                 // Parenting with worldPositionStays false keeps the prefab's own layout under the
                 // Canvas; a scene object named "Canvas" is required.
