@@ -86,18 +86,17 @@ namespace DigitalColoring
         public void ParsePixelsVectors()
         {
             PixelsVectors = new List<Vec2>();
-            byte[] b = Convert.FromBase64String(Base64Str);
+            byte[] bytes = Convert.FromBase64String(Base64Str);
 
             // BitArray reads bits least significant first within each byte; the mask must be
             // packed in that order. A mask shorter than width*height bits throws.
-            BitArray bitArray1 = new BitArray(b);
+            BitArray bitArray = new BitArray(bytes);
 
             for (int i = 0; i < PartHeight; i++)
             {
                 for (int j = 0; j < PartWidth; j++)
                 {
-                    int num = i * PartWidth + j;
-                    if (!bitArray1.Get(num))
+                    if (!bitArray.Get(i * PartWidth + j))
                     {
                         continue;
                     }

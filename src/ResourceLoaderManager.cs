@@ -260,10 +260,10 @@ namespace DigitalColoring
         /// <returns></returns>
         private string GetMd5String(string fullName)
         {
-            MD5 mD5 = MD5.Create();
-            byte[] s = mD5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(fullName));
+            MD5 md5 = MD5.Create();
+            byte[] hashBytes = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(fullName));
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-            foreach (var item in s)
+            foreach (var item in hashBytes)
             {
                 stringBuilder.Append(item.ToString("x2"));
             }
