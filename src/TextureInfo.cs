@@ -94,17 +94,15 @@ namespace DigitalColoring
         /// <returns></returns>
         public bool ContainsPartId(int id)
         {
-            bool returnStatus = false;
             foreach (Part part in PartsList)
             {
                 // This is a linear scan of the parts, and it returns false for an empty list.
                 if (part.PartId.Equals(id))
                 {
-                    returnStatus = true;
-                    break;
+                    return true;
                 }
             }
-            return returnStatus;
+            return false;
         }
 
         /// <summary>
